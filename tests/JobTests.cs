@@ -1,0 +1,184 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The scripts in src/ driven as the engine drives them: frames with held keys, and contacts.
+public class JobTests
+{
+    AudioSource tobig;
+
+    public JobTests()
+    {
+        foreach (var g in Object.FindObjectsOfType<GameObject>()) Object.Destroy(g);
+    }
+
+    static void Frame(params KeyCode[] keys)
+    {
+        Time.deltaTime = 0.5f;
+        Input.Hold(keys);
+        foreach (var g in Object.FindObjectsOfType<GameObject>()) g.SendMessage("Update");
+    }
+
+    static void Hit(GameObject target, GameObject other, float normalY = 1) =>
+        target.SendMessage("OnCollisionEnter2D", new Collision2D(other, new Vector2(0, normalY)));
+
+    static bool InScene(GameObject g) => Object.FindObjectsOfType<GameObject>().Contains(g);
+
+    static GameObject[] Named(string name) => Object.FindObjectsOfType<GameObject>().Where(g => g.name == name).ToArray();
+
+    GameObject Player()
+    {
+        var p = new GameObject("player", "player");
+        tobig = new GameObject("tobig").AddComponent<AudioSource>();
+        Inspector.Set(p.AddComponent<player>(), "tobig", tobig);
+        p.AddComponent<SpriteRenderer>();
+        p.AddComponent<Animator>();
+        p.AddComponent<Rigidbody2D>();
+        p.AddComponent<AudioSource>();
+        return p;
+    }
+
+    static bool Bool(GameObject g, string name) => g.GetComponent<Animator>().GetBool(name);
+
+    [Fact]
+    public void WalkMovesFacesAndAnimates()
+    {
+        var p = Player();
+        Frame(KeyCode.RightArrow);
+        Assert.Equal(2, p.transform.position.x);
+        Assert.False(p.GetComponent<SpriteRenderer>().flipX);
+        Assert.True(Bool(p, "walkbool"));
+        Frame(KeyCode.LeftArrow);
+        Assert.Equal(0, p.transform.position.x);
+        Assert.True(p.GetComponent<SpriteRenderer>().flipX);
+        Frame();
+        Assert.False(Bool(p, "walkbool"));
+    }
+
+    [Fact]
+    public void RunWithShiftMovesTwiceAsFar()
+    {
+        var p = Player();
+        Frame(KeyCode.RightArrow, KeyCode.LeftShift);
+        Assert.Equal(4, p.transform.position.x);
+        Frame(KeyCode.LeftArrow, KeyCode.LeftShift);
+        Assert.Equal(0, p.transform.position.x);
+    }
+
+    [Fact]
+    public void JumpPushesOnceUntilLanding()
+    {
+        var p = Player();
+        Frame(KeyCode.RightArrow, KeyCode.UpArrow);
+        Assert.Equal(new Vector2(0, 1000), p.GetComponent<Rigidbody2D>().totalForce);
+        Assert.True(Bool(p, "jumpbool"));
+        Assert.False(Bool(p, "walkbool"));
+        Assert.True(p.GetComponent<AudioSource>().isPlaying);
+        Frame(KeyCode.UpArrow);
+        Assert.Equal(new Vector2(0, 1000), p.GetComponent<Rigidbody2D>().totalForce);
+    }
+
+    [Theory]
+    [InlineData("floor", true)]
+    [InlineData("block", true)]
+    [InlineData("question", true)]
+    [InlineData("normal_tube", true)]
+    [InlineData("Untagged", false)]
+    public void OnlyTaggedSurfacesEndTheJump(string tag, bool lands)
+    {
+        var p = Player();
+        Frame(KeyCode.UpArrow);
+        Hit(p, new GameObject("surface", tag));
+        Assert.Equal(!lands, Bool(p, "jumpbool"));
+        Frame(KeyCode.UpArrow);
+        Assert.Equal(lands ? 2000 : 1000, p.GetComponent<Rigidbody2D>().totalForce.y);
+    }
+
+    [Fact]
+    public void DownArrowCrouches()
+    {
+        var p = Player();
+        Frame(KeyCode.DownArrow);
+        Assert.True(Bool(p, "downbool"));
+        Frame();
+        Assert.False(Bool(p, "downbool"));
+    }
+
+    [Fact]
+    public void MushroomFromQuestionBlockMovesTurnsAndGrowsThePlayer()
+    {
+        var p = Player();
+        var prefab = new GameObject("mushroom", "bigma", inScene: false);
+        prefab.AddComponent<mashroom>();
+        prefab.AddComponent<AudioSource>();
+        var block = new GameObject("question", "question");
+        var script = block.AddComponent<question>();
+        Inspector.Set(script, "block", prefab);
+        Inspector.Set(script, "objectspawn", new GameObject("spawn").transform);
+        Hit(block, p);
+        var m = Named("mushroom(Clone)").Single();
+        Frame();
+        Assert.Equal(1, m.transform.position.x);
+        Hit(m, new GameObject("tube", "normal_tube"));
+        Hit(m, new GameObject("floor", "floor"));
+        Frame();
+        Assert.Equal(0, m.transform.position.x);
+        Hit(m, new GameObject("marker", "Respawn"));
+        Frame();
+        Assert.Equal(1, m.transform.position.x);
+        Hit(m, p);
+        Hit(p, m);
+        Assert.True(m.GetComponent<AudioSource>().isPlaying);
+        Assert.False(InScene(m));
+        Assert.True(Bool(p, "changebool"));
+        Assert.True(tobig.isPlaying);
+    }
+
+    [Fact]
+    public void BrickBreaksOnlyFromBelow()
+    {
+        var brick = new GameObject("brick", "block");
+        brick.AddComponent<block_destroy>();
+        Hit(brick, Player(), 0);
+        Assert.True(InScene(brick));
+        Hit(brick, Player());
+        Assert.False(InScene(brick));
+    }
+
+    [Theory]
+    [InlineData(typeof(question), "block")]
+    [InlineData(typeof(quesma), "block")]
+    [InlineData(typeof(easteregg), "easter")]
+    public void BlocksReleaseTheirObjectOnceFromBelow(System.Type script, string field)
+    {
+        var block = new GameObject("block", "question");
+        var c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(block, null);
+        var spawn = new GameObject("spawn").transform;
+        spawn.position = new Vector3(3, 4, 0);
+        spawn.rotation = new Quaternion(0, 0, 1, 0);
+        Inspector.Set(c, field, new GameObject("item", "item", inScene: false));
+        Inspector.Set(c, "objectspawn", spawn);
+        Hit(block, Player(), 0);
+        Assert.True(InScene(block));
+        Assert.Empty(Named("item(Clone)"));
+        Hit(block, Player());
+        Assert.False(InScene(block));
+        var item = Named("item(Clone)").Single();
+        Assert.Equal(spawn.position, item.transform.position);
+        Assert.Equal(spawn.rotation, item.transform.rotation);
+    }
+
+    [Fact]
+    public void EndFlagSpawnsAFlagOnEveryPlayerContactOnly()
+    {
+        var trigger = new GameObject("endflag");
+        var c = trigger.AddComponent<endflag>();
+        Inspector.Set(c, "flag", new GameObject("flag", "flag", inScene: false));
+        Inspector.Set(c, "objectspawn", new GameObject("spawn").transform);
+        Hit(trigger, new GameObject("mushroom", "bigma"));
+        Assert.Empty(Named("flag(Clone)"));
+        Hit(trigger, Player());
+        Hit(trigger, Player());
+        Assert.Equal(2, Named("flag(Clone)").Length);
+    }
+}
