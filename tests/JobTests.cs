@@ -181,4 +181,19 @@ public class JobTests
         Hit(trigger, Player());
         Assert.Equal(2, Named("flag(Clone)").Length);
     }
+
+    [Fact]
+    public void CameraFollowsOncePastThreshold()
+    {
+        var p = Player();
+        var cam = new GameObject("camera").AddComponent<CameraFollow>();
+        cam.transform.position = new Vector3(0, 1, -10);
+        cam.followobj = p;
+        cam.followoffset = new Vector2(0, 1);
+        cam.Threshold = new Vector2(3, 3);
+        Frame(KeyCode.RightArrow);
+        Assert.Equal(new Vector3(0, 1, -10), cam.transform.position);
+        Frame(KeyCode.RightArrow);
+        Assert.Equal(new Vector3(4, 1, -10), cam.transform.position);
+    }
 }

@@ -31,6 +31,11 @@ namespace UnityEngine
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
     }
 
+    public static class Mathf
+    {
+        public static float Abs(float f) => Math.Abs(f);
+    }
+
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 
