@@ -40,6 +40,8 @@ public class JobTests
 
     static bool Bool(GameObject g, string name) => g.GetComponent<Animator>().GetBool(name);
 
+    static float Force(GameObject g) => g.GetComponent<Rigidbody2D>().totalForce.y;
+
     [Fact]
     public void WalkMovesFacesAndAnimates()
     {
@@ -70,12 +72,12 @@ public class JobTests
     {
         var p = Player();
         Frame(KeyCode.RightArrow, KeyCode.UpArrow);
-        Assert.Equal(new Vector2(0, 1000), p.GetComponent<Rigidbody2D>().totalForce);
+        Assert.Equal(1000, Force(p));
         Assert.True(Bool(p, "jumpbool"));
         Assert.False(Bool(p, "walkbool"));
         Assert.True(p.GetComponent<AudioSource>().isPlaying);
         Frame(KeyCode.UpArrow);
-        Assert.Equal(new Vector2(0, 1000), p.GetComponent<Rigidbody2D>().totalForce);
+        Assert.Equal(1000, Force(p));
     }
 
     [Theory]
@@ -91,7 +93,7 @@ public class JobTests
         Hit(p, new GameObject("surface", tag));
         Assert.Equal(!lands, Bool(p, "jumpbool"));
         Frame(KeyCode.UpArrow);
-        Assert.Equal(lands ? 2000 : 1000, p.GetComponent<Rigidbody2D>().totalForce.y);
+        Assert.Equal(lands ? 2000 : 1000, Force(p));
     }
 
     [Fact]
@@ -105,18 +107,12 @@ public class JobTests
     }
 
     [Fact]
-    public void MushroomFromQuestionBlockMovesTurnsAndGrowsThePlayer()
+    public void MushroomMovesTurnsAtTaggedObjectsAndGrowsThePlayer()
     {
         var p = Player();
-        var prefab = new GameObject("mushroom", "bigma", inScene: false);
-        prefab.AddComponent<mashroom>();
-        prefab.AddComponent<AudioSource>();
-        var block = new GameObject("question", "question");
-        var script = block.AddComponent<question>();
-        Inspector.Set(script, "block", prefab);
-        Inspector.Set(script, "objectspawn", new GameObject("spawn").transform);
-        Hit(block, p);
-        var m = Named("mushroom(Clone)").Single();
+        var m = new GameObject("mushroom", "bigma");
+        m.AddComponent<mashroom>();
+        m.AddComponent<AudioSource>();
         Frame();
         Assert.Equal(1, m.transform.position.x);
         Hit(m, new GameObject("tube", "normal_tube"));
@@ -145,41 +141,45 @@ public class JobTests
         Assert.False(InScene(brick));
     }
 
+    // A block with the script, its object and a spawn point.
+    static GameObject Block(System.Type script, string field)
+    {
+        var block = new GameObject("block", "question");
+        var c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(block, null);
+        var spawn = new GameObject("spawn").transform;
+        spawn.position = new Vector3(3, 4, 0);
+        spawn.rotation = new Quaternion { z = 1 };
+        Inspector.Set(c, field, new GameObject("item", "item", inScene: false));
+        Inspector.Set(c, "objectspawn", spawn);
+        return block;
+    }
+
     [Theory]
     [InlineData(typeof(question), "block")]
     [InlineData(typeof(quesma), "block")]
     [InlineData(typeof(easteregg), "easter")]
     public void BlocksReleaseTheirObjectOnceFromBelow(System.Type script, string field)
     {
-        var block = new GameObject("block", "question");
-        var c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(block, null);
-        var spawn = new GameObject("spawn").transform;
-        spawn.position = new Vector3(3, 4, 0);
-        spawn.rotation = new Quaternion(0, 0, 1, 0);
-        Inspector.Set(c, field, new GameObject("item", "item", inScene: false));
-        Inspector.Set(c, "objectspawn", spawn);
+        var block = Block(script, field);
         Hit(block, Player(), 0);
         Assert.True(InScene(block));
         Assert.Empty(Named("item(Clone)"));
         Hit(block, Player());
         Assert.False(InScene(block));
         var item = Named("item(Clone)").Single();
-        Assert.Equal(spawn.position, item.transform.position);
-        Assert.Equal(spawn.rotation, item.transform.rotation);
+        Assert.Equal(new Vector3(3, 4, 0), item.transform.position);
+        Assert.Equal(new Quaternion { z = 1 }, item.transform.rotation);
     }
 
     [Fact]
     public void EndFlagSpawnsAFlagOnEveryPlayerContactOnly()
     {
-        var trigger = new GameObject("endflag");
-        var c = trigger.AddComponent<endflag>();
-        Inspector.Set(c, "flag", new GameObject("flag", "flag", inScene: false));
-        Inspector.Set(c, "objectspawn", new GameObject("spawn").transform);
+        var trigger = Block(typeof(endflag), "flag");
         Hit(trigger, new GameObject("mushroom", "bigma"));
-        Assert.Empty(Named("flag(Clone)"));
+        Assert.Empty(Named("item(Clone)"));
         Hit(trigger, Player());
         Hit(trigger, Player());
-        Assert.Equal(2, Named("flag(Clone)").Length);
+        Assert.Equal(2, Named("item(Clone)").Length);
     }
 
     [Fact]

@@ -1,6 +1,5 @@
-// A plain stand-in for the Unity engine, not the engine itself: only the members that the scripts
-// in src/ call, and the engine's side that runs them (a scene of objects, held keys, frame time,
-// inspector fields, message delivery). No physics, rendering or sound.
+// A plain stand-in for the Unity engine, not the engine: only the members the scripts in src/ call,
+// and the engine's side that runs them. No physics, rendering or sound.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +14,6 @@ namespace UnityEngine
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 operator *(Vector2 v, float d) => new Vector2(v.x * d, v.y * d);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-        public override string ToString() => $"({x}, {y})";
     }
 
     public struct Vector3
@@ -28,7 +26,6 @@ namespace UnityEngine
     public struct Quaternion
     {
         public float x, y, z, w;
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
     }
 
     public static class Mathf
@@ -36,7 +33,6 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 
     public enum KeyCode { RightArrow, LeftArrow, UpArrow, DownArrow, LeftShift }
@@ -64,7 +60,7 @@ namespace UnityEngine
     public static class Inspector
     {
         public static void Set(Component script, string field, object value) =>
-            script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(script, value);
+            script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, value);
     }
 
     public class Object
