@@ -180,6 +180,7 @@ public class JobTests
         Hit(trigger, Player());
         Hit(trigger, Player());
         Assert.Equal(2, Named("item(Clone)").Length);
+        Assert.All(Named("item(Clone)"), f => Assert.Equal(new Vector3(3, 4, 0), f.transform.position));
     }
 
     [Fact]
