@@ -69,7 +69,8 @@ for (int i = 0; i < steps.Length; i++)
     foreach (var g in before.Except(after)) Console.WriteLine($"   removed {g.name}");
     var bools = new[] { "walkbool", "jumpbool", "downbool", "changebool" }.Where(anim.GetBool);
     Console.WriteLine($"   player {p.transform.position} {(sprite.flipX ? "left" : "right")} [{string.Join(" ", bools)}] upward force {body.totalForce.y}");
-    if (M() != null) Console.WriteLine($"   mushroom {M().transform.position}");
+    var m = M();
+    if (m != null) Console.WriteLine($"   mushroom {m.transform.position}");
     Console.WriteLine($"   camera {cam.transform.position}");
 }
 
