@@ -42,7 +42,7 @@ var steps = new (string what, KeyCode[] keys, Action contact)[]
     ("jump into the question block", up, () => Touch(q, p, 1)),
     ("jump into the quesma block", up, () => Touch(qm, p, 1)),
     ("jump into the hidden block", up, () => Touch(egg, p, 1)),
-    ("crouch", new[] { KeyCode.DownArrow }, null),
+    ("land and crouch", new[] { KeyCode.DownArrow }, () => Touch(p, floor, 1)),
     ("walk left", new[] { KeyCode.LeftArrow }, null),
     ("mushroom reaches the tube", none, () => Touch(M(), tube, 0)),
     ("mushroom reaches the Respawn marker", none, () => Touch(M(), marker, 0)),

@@ -99,11 +99,11 @@ public class player : MonoBehaviour
 
 	private void OnCollisionEnter2D(Collision2D other)
 	{
-		// Only these four tags end a jump. Landing on anything else leaves jumping disabled.
-		if(other.gameObject.tag == "floor" ||
+		// Only landing on top of these four tags ends a jump. Any other contact leaves jumping disabled.
+		if((other.gameObject.tag == "floor" ||
            other.gameObject.tag == "block" ||
            other.gameObject.tag =="question" ||
-            other.gameObject.tag == "normal_tube")//フロア，ブロック，？ーク，ドッカンタグの４つと接触したなら
+            other.gameObject.tag == "normal_tube") && other.contacts[0].normal.y > 0.5f)//フロア，ブロック，？ーク，ドッカンタグの４つと接触したなら
 		{
             jumprequest = false;//何かしらのタグと接触したらfalseになる　→　ジャンプが読み込まれる
             Debug.Log("著地");

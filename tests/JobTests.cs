@@ -76,6 +76,7 @@ public class JobTests
         Assert.True(Bool(p, "jumpbool"));
         Assert.False(Bool(p, "walkbool"));
         Assert.True(p.GetComponent<AudioSource>().isPlaying);
+        Hit(p, new GameObject("brick", "block"), -1);
         Frame(KeyCode.UpArrow);
         Assert.Equal(1000, Force(p));
     }
